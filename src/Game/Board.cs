@@ -19,8 +19,9 @@ namespace NineMens7.Game
         public event onWinDelegate onWin;
 
         /// <summary>
-        /// neighbors is static and filled by each subclass's static constructor; each row lists
-        /// neighbours in four directions, -1 meaning none.
+        /// neighbors is static and filled by each subclass's static constructor, and each board puts
+        /// its own table back when it is created; each row lists neighbours in four directions, -1
+        /// meaning none.
         /// </summary>
         protected static int[][] neighbors;
         private bool _red = false;
@@ -175,8 +176,9 @@ namespace NineMens7.Game
             posedR = 0;
             reds = new List<Piece>();
             yellows = new List<Piece>();
-            // red is set before beginning becomes true, so this first set would run the blocked
-            // check on an empty list and return.
+            // _red starts opposite to redBeings, so this first set writes the status; it comes before
+            // beginning becomes true, so the blocked check runs on an empty list and returns.
+            _red = !redBeings;
             red = redBeings;
             beginning = true;
             this.handler = handler;

@@ -55,8 +55,9 @@ namespace NineMens7.Game
             neighbors[24] = new int[4] { -1, -1, 25, 21 };
             neighbors[25] = new int[4] { 24, 16, 26, -1 };
             neighbors[26] = new int[4] { 25, -1, -1, 23 };
-
+            ownNeighbors = neighbors;
         }
+        private static readonly int[][] ownNeighbors;
 
         protected override String imageName { get { return "nineBoard.png"; } }
 
@@ -64,6 +65,8 @@ namespace NineMens7.Game
             : base(status, rS, yS, l, img, offsetX, offsetY, handler, allowedPieces, canJump, redBegins)
         {
             pieces = new Piece[27];
+            // Each new nine board puts its own table back in use, whichever board came before it.
+            neighbors = ownNeighbors;
         }
 
        

@@ -17,7 +17,7 @@ namespace NineMens7.Game
             // Two rings of nine cells give 18 slots; cells 4 and 13 are ring centres with no
             // neighbours.
             pieces = new Piece[18];
-
+            neighbors = ownNeighbors;
         }
         protected override string imageName
         {
@@ -27,8 +27,8 @@ namespace NineMens7.Game
             }
         }
         /// <summary>
-        /// Sets the shared static Board.neighbors table, so whichever board type was initialised
-        /// last decides which table is in use.
+        /// Fills the shared static Board.neighbors table once and keeps it as ownNeighbors, which
+        /// each new six board puts back in use whichever board was created before it.
         /// </summary>
         static SixBoard()
         {
@@ -56,7 +56,9 @@ namespace NineMens7.Game
             Board.neighbors[15] = new int[4] { -1, -1, 16, 12 };
             Board.neighbors[16] = new int[4] { 15, 7, 17, -1 };
             Board.neighbors[17] = new int[4] { 16, -1, -1, 14 };
+            ownNeighbors = Board.neighbors;
         }
+        private static readonly int[][] ownNeighbors;
         private static readonly double[] circle0;
         private static readonly double[] circle1;
         /// <summary>

@@ -17,6 +17,7 @@ namespace NineMens7.Game
         {
             // Three rings of nine cells give 27 slots; cells 4, 13 and 22 are unused ring centres.
             pieces = new Piece[27];
+            neighbors = ownNeighbors;
         }
         protected override string imageName
         {
@@ -26,8 +27,9 @@ namespace NineMens7.Game
             }
         }
         /// <summary>
-        /// Replaces the shared static Board.neighbors table with six entries per cell; the last two
-        /// entries hold the diagonal links between rings, for example 0 to 9 and 9 to 18.
+        /// Fills the shared static Board.neighbors table once with six entries per cell and keeps it
+        /// as ownNeighbors, which each new twelve board puts back in use; the last two entries hold
+        /// the diagonal links between rings, for example 0 to 9 and 9 to 18.
         /// </summary>
         static TwelveBoard()
         {
@@ -65,8 +67,9 @@ namespace NineMens7.Game
             Board.neighbors[24] = new int[6] { -1, -1, 25, 21, -1, 15 };
             Board.neighbors[25] = new int[6] { 24, 16, 26, -1, -1, -1 };
             Board.neighbors[26] = new int[6] { 25, -1, -1, 23, -1, 17 };
-
+            ownNeighbors = Board.neighbors;
         }
+        private static readonly int[][] ownNeighbors;
         private static readonly double[] circle0;
         private static readonly double[] circle1;
         private static readonly double[] circle2;

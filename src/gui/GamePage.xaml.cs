@@ -10,6 +10,8 @@ namespace NineMens7.gui
     public partial class GamePage : PhoneApplicationPage
     {
         private Board gameBoard;
+        // Set by the first onWin, so that a game is recorded once.
+        private bool over;
 
         public GamePage()
         {
@@ -33,13 +35,15 @@ namespace NineMens7.gui
                     gameBoard= new TwelveBoard(status, redScore, yellowScore, LayoutRoot.Children, board, board.Margin.Left, board.Margin.Top, board_Tap, settings.allowedPiece, settings.canJump, settings.redBegins);
                     break;
             }
-            // onWin can fire more than once in a game, and each call records a win and navigates
-            // again.
+            // onWin can fire twice in one tap; only the first call records the game and navigates.
             gameBoard.onWin+=new Board.onWinDelegate(onWin);
         }
 
         private void onWin(bool red)
         {
+            if (over)
+                return;
+            over = true;
             Settings settings = Settings.settings;
             Statistics stats = Statistics.statistics;
             // Only piece counts 5, 6, 8, 9, 11 and 12 are recorded; any other count saves the
