@@ -80,11 +80,6 @@ namespace NineMens7.Tests
             return ((TextBlock)phone.Page.FindName(name)).Text;
         }
 
-        internal static bool IsChecked(Phone phone, string name)
-        {
-            return ((System.Windows.Controls.Primitives.ToggleButton)phone.Page.FindName(name)).IsChecked == true;
-        }
-
         /// <summary>
         /// Runs the host as a person does, one command a line, with the given isolated store;
         /// returns its exit code and what it printed.
