@@ -53,7 +53,7 @@ namespace Microsoft.Phone.Controls
             if (xaml == null)
             {
                 if (NavigationFailed != null)
-                    NavigationFailed(this, new NavigationFailedEventArgs(source, new InvalidOperationException("No page at " + parts[0])));
+                    NavigationFailed(this, new NavigationFailedEventArgs());
                 return false;
             }
             var page = (PhoneApplicationPage)Activator.CreateInstance(app.GetType(xaml.Attribute(XamlLoader.X + "Class").Value, true));
@@ -91,7 +91,7 @@ namespace Microsoft.Phone.Controls
 
         private void Show(PhoneApplicationPage page, Uri source)
         {
-            var e = new NavigationEventArgs(page, source);
+            var e = new NavigationEventArgs();
             if (Content != null)
                 ((Page)Content).OnNavigatedFrom(e);
             Content = page;

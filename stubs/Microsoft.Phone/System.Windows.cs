@@ -15,13 +15,6 @@ namespace System.Windows
 
     public class ApplicationUnhandledExceptionEventArgs : EventArgs
     {
-        public ApplicationUnhandledExceptionEventArgs(Exception ex, bool handled)
-        {
-            ExceptionObject = ex;
-            Handled = handled;
-        }
-
-        public Exception ExceptionObject { get; set; }
         public bool Handled { get; set; }
     }
 
@@ -139,11 +132,11 @@ namespace System.Windows
         public event EventHandler<ApplicationUnhandledExceptionEventArgs> UnhandledException;
 
         /// <summary>
-        /// Hands an exception to UnhandledException; true when a handler marked it handled.
+        /// Tells UnhandledException of an exception; true when a handler marked it handled.
         /// </summary>
-        internal bool RaiseUnhandledException(Exception ex)
+        internal bool RaiseUnhandledException()
         {
-            var e = new ApplicationUnhandledExceptionEventArgs(ex, false);
+            var e = new ApplicationUnhandledExceptionEventArgs();
             if (UnhandledException != null)
                 UnhandledException(this, e);
             return e.Handled;

@@ -105,7 +105,7 @@ namespace PhoneHost
             {
                 action();
             }
-            catch (Exception ex) when (App.RaiseUnhandledException(ex))
+            catch (Exception) when (App.RaiseUnhandledException())
             {
             }
         }

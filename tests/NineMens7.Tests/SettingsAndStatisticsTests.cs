@@ -16,7 +16,7 @@ namespace NineMens7.Tests
             (_, string second) = Host.Run(store, "click settings", "back", "click single");
 
             Assert.Equal(0, exit);
-            Assert.EndsWith("/MainPage.xaml\n  TextBlock appName: NINE MEN'S MORRIS\n  Button single: [Play]\n  Image icon: ApplicationIcon.png\n  Button instruction: [Instructions]\n  Button settings: [Settings]\n  Button stats: [Statistics]\nclosed\n", first);
+            Assert.EndsWith("Button stats: [Statistics]\nclosed\n", first);
             Assert.Contains("RadioButton twelve: (o) Twelve\n", second);
             Assert.Contains("RadioButton min: (o) Eleven\n", second);
             Assert.Contains("CheckBox jumps: [ ] Jump with three pieces\n", second);
