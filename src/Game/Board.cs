@@ -50,7 +50,8 @@ namespace NineMens7.Game
 
         /// <summary>
         /// Setting red changes the turn; a repeated value does nothing. After placement, if the
-        /// player now on turn has no piece with a free neighbour, the other side wins.
+        /// player now on turn may not jump and has no piece with a free neighbour, the other side
+        /// wins.
         /// </summary>
         private bool red
         {
@@ -65,8 +66,9 @@ namespace NineMens7.Game
                 _red = value;
                 status.Text = _red ? "Red" : "Yellow";
                 List<Piece> opp = _red ? reds : yellows;
-                // With no pieces yet, or during placement, being blocked is not a loss.
-                if (opp.Count == 0 || beginning)
+                // With no pieces yet, during placement, or with three pieces or fewer that may
+                // jump, being blocked is not a loss.
+                if (opp.Count == 0 || beginning || (canJump && opp.Count <= 3))
                     return;
                 foreach (Piece p in opp)
                 {

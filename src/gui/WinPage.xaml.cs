@@ -33,18 +33,20 @@ namespace NineMens7.gui
         }
 
         /// <summary>
-        /// Back is cancelled and the main page is loaded instead, so Back never returns to a
-        /// finished game.
+        /// Back is cancelled and the finished game is taken off the back stack, so going back
+        /// returns to the main page below it and Back there closes the app.
         /// </summary>
         protected override void OnBackKeyPress(System.ComponentModel.CancelEventArgs e)
         {
             e.Cancel = true;
-            NavigationService.Navigate(new Uri("/MainPage.xaml", UriKind.Relative));
+            NavigationService.RemoveBackEntry();
+            NavigationService.GoBack();
         }
 
         private void mainMenu_Click(object sender, RoutedEventArgs e)
         {
-            NavigationService.Navigate(new Uri("/MainPage.xaml", UriKind.Relative));
+            NavigationService.RemoveBackEntry();
+            NavigationService.GoBack();
         }
     }
 }

@@ -74,6 +74,14 @@ namespace Microsoft.Phone.Controls
         }
 
         /// <summary>
+        /// Drops the newest page of the back stack.
+        /// </summary>
+        internal void RemoveBackEntry()
+        {
+            backStack.Pop();
+        }
+
+        /// <summary>
         /// The Back key: the page may cancel it, else the frame goes back. False when there is no
         /// page to go back to, and the app closes.
         /// </summary>

@@ -18,6 +18,16 @@ namespace System.Windows.Navigation
         {
             return frame.Navigate(source);
         }
+
+        public void GoBack()
+        {
+            frame.GoBack();
+        }
+
+        public void RemoveBackEntry()
+        {
+            frame.RemoveBackEntry();
+        }
     }
 
     public sealed class NavigationContext

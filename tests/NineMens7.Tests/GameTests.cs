@@ -35,6 +35,7 @@ namespace NineMens7.Tests
             Assert.Equal(played + 1, new Statistics().fPlN);
             phone.Run("click mainMenu");
             Assert.StartsWith("/MainPage.xaml\n", phone.Print());
+            Assert.False(phone.Run("back"));
         }
 
         [Fact]
@@ -104,6 +105,24 @@ namespace NineMens7.Tests
             Assert.Equal(redWins + 1, Statistics.statistics.fRedN);
             phone.Run("back");
             Assert.StartsWith("/MainPage.xaml\n", phone.Print());
+            Assert.False(phone.Run("back"));
+        }
+
+        /// <summary>
+        /// Red moves to 7, 9 and 17 while Yellow jumps about; then Yellow's three pieces on 12, 15
+        /// and 16 have no free neighbour, but may still jump.
+        /// </summary>
+        [Fact]
+        public void ASideThatMayJumpIsNotBlocked()
+        {
+            Phone phone = Host.Game(Settings.boards.six, 5);
+            Host.Tap(phone, 0, 9, 1, 10, 2, 9, 15, 6, 16, 3, 10, 12);
+            Host.Tap(phone, 6, 7, 12, 8, 1, 10, 8, 12, 10, 9, 12, 8, 2, 5, 8, 11, 5, 14, 11, 12, 14, 17);
+
+            Assert.StartsWith("/gui/GamePage.xaml\n", phone.Print());
+            Assert.Equal("Yellow", Host.Text(phone, "status"));
+            Host.Tap(phone, 12, 6);
+            Assert.Equal("yellow", Host.Piece(phone, 6));
         }
 
         [Fact]
@@ -122,13 +141,13 @@ namespace NineMens7.Tests
         }
 
         /// <summary>
-        /// Red's last mill leaves Yellow two pieces, on 0 and 1, which Red also blocks: both ways
-        /// to lose at once.
+        /// Red's last mill leaves Yellow two pieces, on 0 and 1, which Red also blocks and which
+        /// may not jump: both ways to lose at once.
         /// </summary>
         [Fact]
         public void AGameIsRecordedOnceWhenTheLoserIsAlsoBlocked()
         {
-            Phone phone = Host.Game(Settings.boards.six, 5);
+            Phone phone = Host.Game(Settings.boards.six, 5, canJump: false);
             int played = Statistics.statistics.fPlN;
 
             Host.Tap(phone, 3, 0, 2, 1, 10, 15, 5, 16, 8, 15, 17);
