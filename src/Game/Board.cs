@@ -163,7 +163,7 @@ namespace NineMens7.Game
         /// posedY and posedR are set before the lists and beginning exist, which works because
         /// beginning is still false and onWin has no subscriber.
         /// </summary>
-        public Board(TextBlock status, TextBlock rS, TextBlock yS, UIElementCollection l, Image img, double offsetX, double offsetY, EventHandler<GestureEventArgs> handler, int allowedPieces, bool canJump, bool redBeings)
+        public Board(TextBlock status, TextBlock rS, TextBlock yS, UIElementCollection l, Image img, double offsetX, double offsetY, EventHandler<GestureEventArgs> handler, int allowedPieces, bool canJump, bool redBegins)
         {
             this.canJump = canJump;
             this.allowedPieces = allowedPieces;
@@ -178,10 +178,10 @@ namespace NineMens7.Game
             posedR = 0;
             reds = new List<Piece>();
             yellows = new List<Piece>();
-            // _red starts opposite to redBeings, so this first set writes the status; it comes before
+            // _red starts opposite to redBegins, so this first set writes the status; it comes before
             // beginning becomes true, so the blocked check runs on an empty list and returns.
-            _red = !redBeings;
-            red = redBeings;
+            _red = !redBegins;
+            red = redBegins;
             beginning = true;
             this.handler = handler;
             img.Source = new BitmapImage(new Uri("../Images/"+imageName, UriKind.Relative));
@@ -412,7 +412,7 @@ namespace NineMens7.Game
             return checkMill(cell, rred, true);
         }
 
-        protected virtual bool checkMill(int cell, bool rred, Boolean hasSideEffect)
+        protected virtual bool checkMill(int cell, bool rred, bool hasSideEffects)
         {
                 // Directions 0 and 2 form one line and 1 and 3 the other, so each call tests the
                 // row and the column through cell.
@@ -420,7 +420,7 @@ namespace NineMens7.Game
                 {
                     //uno dei due avversari può essere rimosso
 
-                    if (hasSideEffect)
+                    if (hasSideEffects)
                     {
                         hasToRemove = true;
                         // Only the side effect form changes the status text and starts a removal;
