@@ -331,17 +331,17 @@ namespace NineMens7.Game
                 return;
             }
                 Point p = getPosition(cell);
-                Piece ll = new Piece(red, p, cell, handler);
-                pieces[cell] = ll;
+                Piece piece = new Piece(red, p, cell, handler);
+                pieces[cell] = piece;
                 posed++;
                 if (!red)
                 {
-                    yellows.Add(ll);
+                    yellows.Add(piece);
                     posedY++;
                 }
                 else
                 {
-                    reds.Add(ll);
+                    reds.Add(piece);
                     posedR++;
                 }
                 if (posed >= 2 * allowedPieces)
@@ -352,7 +352,7 @@ namespace NineMens7.Game
                 {
                     red = !red;
                 }
-                layout.Add(ll.icon);
+                layout.Add(piece.icon);
         }
 
         /// <summary>

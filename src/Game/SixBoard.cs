@@ -11,7 +11,7 @@ namespace NineMens7.Game
     /// </summary>
     public class SixBoard : Board
     {
-        public SixBoard(TextBlock status, TextBlock rS, TextBlock yS, System.Windows.Controls.UIElementCollection l, Image img, double offsetX, double offsetY, EventHandler<GestureEventArgs> handler, int allowedPieces, bool canJump, bool redBegins)
+        public SixBoard(TextBlock status, TextBlock rS, TextBlock yS, UIElementCollection l, Image img, double offsetX, double offsetY, EventHandler<GestureEventArgs> handler, int allowedPieces, bool canJump, bool redBegins)
             : base(status, rS, yS, l, img, offsetX, offsetY, handler, allowedPieces, canJump, redBegins)
         {
             // Two rings of nine cells give 18 slots; cells 4 and 13 are ring centres with no

@@ -12,7 +12,7 @@ namespace NineMens7.Game
     /// </summary>
     public class TwelveBoard : Board
     {
-        public TwelveBoard(TextBlock status, TextBlock rS, TextBlock yS, System.Windows.Controls.UIElementCollection l, Image img, double offsetX, double offsetY, EventHandler<GestureEventArgs> handler, int allowedPieces, bool canJump, bool redBegins)
+        public TwelveBoard(TextBlock status, TextBlock rS, TextBlock yS, UIElementCollection l, Image img, double offsetX, double offsetY, EventHandler<GestureEventArgs> handler, int allowedPieces, bool canJump, bool redBegins)
             : base(status, rS, yS, l, img, offsetX, offsetY, handler, allowedPieces, canJump, redBegins)
         {
             // Three rings of nine cells give 27 slots; cells 4, 13 and 22 are unused ring centres.
